@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class LampScript : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        int checkpoint = PlayerPrefs.GetInt("Checkpoint");
+
+        int obstacleNo;
+        int.TryParse(transform.name, out obstacleNo);
+
+        // Already-saved lamps lose their collider; unparsable names count as lamp 0.
+        if (obstacleNo <= checkpoint)
+        {
+            GetComponent<BoxCollider>().enabled = false;
+        }
+    }
+}
