@@ -2,6 +2,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using Job = (float due, UnityEngine.MonoBehaviour owner, bool routine, System.Func<float?> run);
 
 namespace UnityEngine
 {
@@ -43,7 +45,7 @@ namespace UnityEngine
         internal static int? pending;
 
         // Game-time timers: each returns the delay to its next run, or null when done
-        static List<(float due, MonoBehaviour owner, bool routine, Func<float?> run)> jobs = new List<(float, MonoBehaviour, bool, Func<float?>)>();
+        static List<Job> jobs = new List<Job>();
         static Dictionary<(Collider, Collider), bool> touching = new Dictionary<(Collider, Collider), bool>();
 
         public static void SetAxis(string axisName, float value) => Input.axes[axisName] = value;
@@ -89,11 +91,10 @@ namespace UnityEngine
             {
                 scene = pending.Value;
                 pending = null;
-                foreach (GameObject gameObject in objects)
+                while (objects.Count > 0)
                 {
-                    gameObject.inScene = false;
+                    Unlist(objects[0]);
                 }
-                objects.Clear();
                 jobs.Clear();
                 touching.Clear();
                 if (scenes.TryGetValue(scene, out Action build))
@@ -104,19 +105,8 @@ namespace UnityEngine
         }
 
         // Enabled behaviours of active objects still in the scene, checked as they come
-        static IEnumerable<MonoBehaviour> Behaviours(GameObject[] list)
-        {
-            foreach (GameObject gameObject in list)
-            {
-                foreach (Component component in gameObject.components.ToArray())
-                {
-                    if (component is MonoBehaviour behaviour && behaviour.enabled && gameObject.inScene && gameObject.activeInHierarchy)
-                    {
-                        yield return behaviour;
-                    }
-                }
-            }
-        }
+        static IEnumerable<MonoBehaviour> Behaviours(GameObject[] list) => list.SelectMany(o => o.components.ToArray()).OfType<MonoBehaviour>()
+            .Where(b => b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy);
 
         internal static void After(float delay, MonoBehaviour owner, bool routine, Func<float?> run) => jobs.Add((Time.time + delay, owner, routine, run));
 
@@ -132,7 +122,7 @@ namespace UnityEngine
         static void RunJobs()
         {
             var due = jobs;
-            jobs = new List<(float, MonoBehaviour, bool, Func<float?>)>();
+            jobs = new List<Job>();
             foreach (var job in due)
             {
                 // Coroutines stop with their object's deactivation, invokes with its destruction
@@ -156,17 +146,7 @@ namespace UnityEngine
         // Enter messages when two boxes start to overlap; exit when trigger boxes part
         static void Contacts()
         {
-            List<Collider> all = new List<Collider>();
-            foreach (GameObject gameObject in objects)
-            {
-                foreach (Component component in gameObject.components)
-                {
-                    if (component is Collider collider && collider.enabled && gameObject.activeInHierarchy)
-                    {
-                        all.Add(collider);
-                    }
-                }
-            }
+            List<Collider> all = objects.SelectMany(o => o.components).OfType<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy).ToList();
             var now = new Dictionary<(Collider, Collider), bool>();
             for (int i = 0; i < all.Count; i++)
             {
@@ -204,7 +184,7 @@ namespace UnityEngine
             {
                 foreach (Component component in self.gameObject.components.ToArray())
                 {
-                    (component as MonoBehaviour)?.Send(message, message == "OnCollisionEnter" ? new Collision(other) : other);
+                    (component as MonoBehaviour)?.Send(message, message == "OnCollisionEnter" ? new Collision { other = other } : other);
                 }
             }
         }

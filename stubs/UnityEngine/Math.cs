@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: the math types that the game's scripts use.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -30,7 +29,7 @@ namespace UnityEngine
 
         internal static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
+        public override string ToString() => FormattableString.Invariant($"({x:F2}, {y:F2}, {z:F2})");
     }
 
     public struct Quaternion
@@ -88,17 +87,10 @@ namespace UnityEngine
     {
         public float r, g, b, a;
 
-        public Color(float r, float g, float b, float a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
+        public static Color red => new Color { r = 1, a = 1 };
+        internal static Color white => new Color { r = 1, g = 1, b = 1, a = 1 };
 
-        public static Color red => new Color(1, 0, 0, 1);
-
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0}, {1}, {2}, {3})", r, g, b, a);
+        public override string ToString() => FormattableString.Invariant($"RGBA({r}, {g}, {b}, {a})");
     }
 
     public static class Random

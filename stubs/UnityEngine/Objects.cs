@@ -61,17 +61,7 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>()
-        {
-            foreach (Component component in components)
-            {
-                if (component is T found)
-                {
-                    return found;
-                }
-            }
-            return default(T);
-        }
+        public T GetComponent<T>() => components.Find(c => c is T) is T found ? found : default(T);
 
         // Active objects only
         public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.Find(o => o.tag == tag && o.activeInHierarchy);
@@ -100,7 +90,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
-        public override string name { get => gameObject.name; set => gameObject.name = value; }
+        public override string name => gameObject.name;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
@@ -207,12 +197,7 @@ namespace UnityEngine
 
     public class Collision
     {
-        readonly Collider other;
-
-        internal Collision(Collider other)
-        {
-            this.other = other;
-        }
+        internal Collider other;
 
         public Transform transform => other.transform;
         public GameObject gameObject => other.gameObject;
@@ -230,7 +215,7 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public Color color = new Color(1, 1, 1, 1);
+        public Color color = Color.white;
     }
 
     public class AudioSource : Behaviour
@@ -251,19 +236,14 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public Color startColor = new Color(1, 1, 1, 1);
+        public Color startColor = Color.white;
 
-        public MainModule main => new MainModule(this);
+        public MainModule main => new MainModule { system = this };
 
         // Writes through to its system
         public struct MainModule
         {
-            readonly ParticleSystem system;
-
-            internal MainModule(ParticleSystem system)
-            {
-                this.system = system;
-            }
+            internal ParticleSystem system;
 
             public Color startColor { set => system.startColor = value; }
         }
