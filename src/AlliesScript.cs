@@ -57,6 +57,8 @@ public class AlliesScript : MonoBehaviour
         if (transform.GetChild(0).gameObject.activeInHierarchy && !once2 && GameObject.FindGameObjectWithTag("PlayerLight").GetComponent<LightCollision>().stopMoving)
         {
             once2 = true;
+            // A full window: the boss-fight start's Delay no longer closes it early.
+            StopAllCoroutines();
             StartCoroutine(Delay());
             active = true;
         }

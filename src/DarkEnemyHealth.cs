@@ -10,7 +10,7 @@ public class DarkEnemyHealth : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(health == 0)
+        if(health <= 0)
 		{
             GetComponent<MeshRenderer>().enabled = false;
             GetComponent<Collider>().enabled = false;

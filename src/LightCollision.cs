@@ -89,11 +89,13 @@ public class LightCollision : MonoBehaviour
         if (other.tag == "CheckpointLamp")
         {
             fourthText.SetActive(false);            
+            getRightClick = false;
         }
 
         if (other.tag == "Allies")
         {
             lampText.SetActive(false);
+            getAllyRightClick = false;
         }
     }
 
@@ -148,7 +150,7 @@ public class LightCollision : MonoBehaviour
         if(other.tag == "BossFightEnter")
 		{
             Vector3 camPos = cam.transform.position;
-            camPos.z = 30;
+            camPos.z = -30;
             cam.transform.position = camPos;
             // stopMoving marks the boss fight for allies, the boss, the camera and light balls.
             stopMoving = true;

@@ -175,6 +175,13 @@ public class LevelTests
         Assert.True(Find("Blast").GetComponent<AudioSource>().isPlaying);
         Assert.True(Child(enemy, 1));
         Assert.False(Child(enemy, 0) || Child(enemy, 2) || Find("Block").activeSelf);
+        // Two balls in one step take it below zero
+        Load();
+        At(12, 0);
+        GameObject ball = Fire();
+        GameObject.Instantiate(ball, new Vector3(27, 0, 0), ball.transform.rotation);
+        Engine.Run(1.5f);
+        Assert.False(Find("DarkEnemy2").GetComponent<MeshRenderer>().enabled);
     }
 
     [Fact]
@@ -254,6 +261,8 @@ public class LevelTests
         Assert.Equal("Tap the button to store light.", text.GetComponent<Text>().text);
         At(6, 0);
         Assert.False(text.activeSelf);
+        // Away from the lamp, store does nothing
+        player.GetComponent<LightCollision>().StoreLight();
         At(4, 0);
         player.GetComponent<LightCollision>().StoreLight();
         GameObject lamp = Find("1");
@@ -302,7 +311,7 @@ public class LevelTests
     {
         Load();
         At(90, 0);
-        Assert.True(Find("Main Camera").transform.position.z > 0);
+        Assert.InRange(Find("Main Camera").transform.position.z, -30, -29);
         Assert.True(Find("TutsText").activeSelf);
         Assert.False(Find("Cube").activeSelf);
         GameObject ally = Find("Ally 1");

@@ -108,6 +108,8 @@ namespace UnityEngine
         static IEnumerable<MonoBehaviour> Behaviours(GameObject[] list) => list.SelectMany(o => o.components.ToArray()).OfType<MonoBehaviour>()
             .Where(b => b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy);
 
+        internal static void Stop(MonoBehaviour owner) => jobs.RemoveAll(job => job.owner == owner && job.routine);
+
         internal static void After(float delay, MonoBehaviour owner, bool routine, Func<float?> run) => jobs.Add((Time.time + delay, owner, routine, run));
 
         // Runs to the next yield; WaitForSeconds resumes after its time, any other yield next frame

@@ -156,6 +156,8 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
 
+        public void StopAllCoroutines() => Engine.Stop(this);
+
         // Goes on while the behaviour is disabled
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.After(time, this, false, () => { Send(methodName); return repeatRate; });
