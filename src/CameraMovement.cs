@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class CameraMovement : MonoBehaviour
 {
-    Vector3 position;
+    Vector3 offset;
     public Transform objectToFollow;
     public LightMovement lightPlayer;
     void Start()
@@ -17,13 +17,13 @@ public class CameraMovement : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         // Until this runs the offset is zero, so the first 0.1 s pulls the camera toward the
         // target itself.
-        position = transform.position - objectToFollow.position;
+        offset = transform.position - objectToFollow.position;
     }
 
     // Update is called once per frame
     void Update()
     {
-        transform.position = Vector3.Lerp(transform.position, objectToFollow.position + position, 2 * Time.deltaTime);
+        transform.position = Vector3.Lerp(transform.position, objectToFollow.position + offset, 2 * Time.deltaTime);
 
         Vector3 temp = transform.position;
 

@@ -6,7 +6,7 @@ public class LampLightBall : MonoBehaviour
 	/// Nearest by straight-line distance; null for an empty array, and ties keep the earlier
 	/// element.
 	/// </summary>
-	Transform GetClosestEnemy(GameObject[] lamps)
+	Transform GetClosestLamp(GameObject[] lamps)
 	{
 		Transform tMin = null;
 		float minDist = Mathf.Infinity;
@@ -29,11 +29,11 @@ public class LampLightBall : MonoBehaviour
         // lamp.
         if(GameObject.FindGameObjectWithTag("PlayerLight").GetComponent<LightCollision>().stopMoving)
         {
-            transform.position = Vector3.Lerp(transform.position, GetClosestEnemy(GameObject.FindGameObjectsWithTag("Allies")).GetChild(1).position, 10 * Time.deltaTime);
+            transform.position = Vector3.Lerp(transform.position, GetClosestLamp(GameObject.FindGameObjectsWithTag("Allies")).GetChild(1).position, 10 * Time.deltaTime);
         }
         else
         {
-            transform.position = Vector3.Lerp(transform.position, GetClosestEnemy(GameObject.FindGameObjectsWithTag("CheckpointLamp")).GetChild(1).position, 10 * Time.deltaTime);
+            transform.position = Vector3.Lerp(transform.position, GetClosestLamp(GameObject.FindGameObjectsWithTag("CheckpointLamp")).GetChild(1).position, 10 * Time.deltaTime);
         }
     }
 }

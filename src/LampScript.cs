@@ -7,11 +7,11 @@ public class LampScript : MonoBehaviour
     {
         int checkpoint = PlayerPrefs.GetInt("Checkpoint");
 
-        int obstacleNo;
-        int.TryParse(transform.name, out obstacleNo);
+        int lampNo;
+        int.TryParse(transform.name, out lampNo);
 
         // Already-saved lamps lose their collider; unparsable names count as lamp 0.
-        if (obstacleNo <= checkpoint)
+        if (lampNo <= checkpoint)
         {
             GetComponent<BoxCollider>().enabled = false;
         }

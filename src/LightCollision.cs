@@ -15,7 +15,7 @@ public class LightCollision : MonoBehaviour
     public GameObject lampText;
     public GameObject tutsText;
     public GameObject lightBall2;
-    GameObject temp;
+    GameObject lastTrigger;
     public GameObject cube;
 
     void Start()
@@ -57,23 +57,23 @@ public class LightCollision : MonoBehaviour
 
             PlayerPrefs.SetInt("Checkpoint", checkpoint + 1);
 
-            Vector3 scale = temp.GetComponent<BoxCollider>().size;
-            scale.x = 0.24f;
-            temp.GetComponent<BoxCollider>().size = scale;
+            Vector3 size = lastTrigger.GetComponent<BoxCollider>().size;
+            size.x = 0.24f;
+            lastTrigger.GetComponent<BoxCollider>().size = size;
             // A solid collider no longer fires OnTriggerEnter, so the lamp cannot be stored twice.
-            temp.GetComponent<BoxCollider>().isTrigger = false;
+            lastTrigger.GetComponent<BoxCollider>().isTrigger = false;
 
-            temp.transform.GetChild(0).gameObject.SetActive(true);
+            lastTrigger.transform.GetChild(0).gameObject.SetActive(true);
             getRightClick = false;
             SpawnLightBall();
         }
 
         if (getAllyRightClick)
         {
-            if (!temp.transform.GetChild(0).gameObject.activeInHierarchy)
+            if (!lastTrigger.transform.GetChild(0).gameObject.activeInHierarchy)
             {
                 getAllyRightClick = false;
-                temp.transform.GetChild(0).gameObject.SetActive(true);
+                lastTrigger.transform.GetChild(0).gameObject.SetActive(true);
                 SpawnLightBall();
             }
         }
@@ -101,8 +101,8 @@ public class LightCollision : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
     {
-        // temp is whichever trigger was entered last, of any tag; StoreLight acts on it.
-        temp = other.gameObject;
+        // Of any tag; StoreLight acts on it.
+        lastTrigger = other.gameObject;
 
         if(other.tag == "LightBallText")
 		{

@@ -15,8 +15,8 @@ public class SpawnMiniGame : MonoBehaviour
     {
         y = Random.Range(-39.9f, -64);
         
-        Vector3 scale = new Vector3(transform.position.x, y, transform.position.z);
+        Vector3 position = new Vector3(transform.position.x, y, transform.position.z);
 
-        Destroy(Instantiate(ball, scale, Quaternion.identity), 2);
+        Destroy(Instantiate(ball, position, Quaternion.identity), 2);
     }
 }
