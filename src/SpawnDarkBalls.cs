@@ -40,15 +40,15 @@ public class SpawnDarkBalls : MonoBehaviour
                     Vector3 ypos = new Vector3(transform.position.x, transform.position.y + 3, transform.position.z);
                     Vector3 ypos2 = new Vector3(transform.position.x, transform.position.y - 3, transform.position.z);
 
-                    GameObject darkBalltemp2 = Instantiate(darkBall2, ypos, Quaternion.identity);
-                    GameObject darkBalltemp3 = Instantiate(darkBall2, ypos2, Quaternion.identity);
+                    GameObject darkBallTemp2 = Instantiate(darkBall2, ypos, Quaternion.identity);
+                    GameObject darkBallTemp3 = Instantiate(darkBall2, ypos2, Quaternion.identity);
 
                     darkBallTemp.transform.LookAt(GameObject.FindGameObjectWithTag("PlayerLight").transform);
 
                     // Copying the centre ball's rotation keeps the three shots parallel, 3 units
                     // apart, instead of converging on the player.
-                    darkBalltemp2.transform.rotation = darkBallTemp.transform.rotation;
-                    darkBalltemp3.transform.rotation = darkBallTemp.transform.rotation;
+                    darkBallTemp2.transform.rotation = darkBallTemp.transform.rotation;
+                    darkBallTemp3.transform.rotation = darkBallTemp.transform.rotation;
                 }
                 else
                 {
