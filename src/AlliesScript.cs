@@ -57,7 +57,7 @@ public class AlliesScript : MonoBehaviour
         if (transform.GetChild(0).gameObject.activeInHierarchy && !once2 && GameObject.FindGameObjectWithTag("PlayerLight").GetComponent<LightCollision>().stopMoving)
         {
             once2 = true;
-            // A full window: the boss-fight start's Delay no longer closes it early.
+            // Restarts the window, so the Delay begun at the boss-fight start cannot close it early.
             StopAllCoroutines();
             StartCoroutine(Delay());
             active = true;

@@ -7,7 +7,7 @@ using Xunit;
 // The engine stand-in is static, so tests run one at a time
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job on the level that the program builds, then the rules they rest on
+// A test for each thing the game does on the level that the program builds, then the rules they rest on
 public class LevelTests
 {
     GameObject player;
